@@ -2,11 +2,8 @@ using System;
 
 using Android.Widget;
 using Android.Views;
-using Android.Views.InputMethods;
 using System.Collections.Specialized;
 using System.Windows.Input;
-using Android.Graphics.Drawables;
-using GMAT.Core.Utilities;
 
 namespace GMAT.Android
 {

@@ -81,8 +81,20 @@ namespace GMAT.Android
             // aapt resource value: 0x7f020007
             public const int correct = 2130837511;
 
+            // aapt resource value: 0x7f02002a
+            public const int cross_mark = 2130837546;
+
             // aapt resource value: 0x7f020008
             public const int dots = 2130837512;
+
+            // aapt resource value: 0x7f02002b
+            public const int exclamation_mark = 2130837547;
+
+            // aapt resource value: 0x7f020019
+            public const int FlagGrey = 2130837529;
+
+            // aapt resource value: 0x7f02001a
+            public const int FlagYellow = 2130837530;
 
             // aapt resource value: 0x7f020009
             public const int green_A = 2130837513;
@@ -104,6 +116,51 @@ namespace GMAT.Android
 
             // aapt resource value: 0x7f02000f
             public const int incorrect = 2130837519;
+
+            // aapt resource value: 0x7f02001b
+            public const int List_Dark_A_W = 2130837531;
+
+            // aapt resource value: 0x7f02001c
+            public const int List_Dark_B_W = 2130837532;
+
+            // aapt resource value: 0x7f02001d
+            public const int List_Dark_C_W = 2130837533;
+
+            // aapt resource value: 0x7f02001e
+            public const int List_Dark_D_W = 2130837534;
+
+            // aapt resource value: 0x7f02001f
+            public const int List_Dark_E_W = 2130837535;
+
+            // aapt resource value: 0x7f020020
+            public const int List_Green_A_w = 2130837536;
+
+            // aapt resource value: 0x7f020021
+            public const int List_Green_B_w = 2130837537;
+
+            // aapt resource value: 0x7f020022
+            public const int List_Green_C_w = 2130837538;
+
+            // aapt resource value: 0x7f020023
+            public const int List_Green_D_w = 2130837539;
+
+            // aapt resource value: 0x7f020024
+            public const int List_Green_E_w = 2130837540;
+
+            // aapt resource value: 0x7f020025
+            public const int List_NoFill_A_W = 2130837541;
+
+            // aapt resource value: 0x7f020026
+            public const int List_NoFill_B_W = 2130837542;
+
+            // aapt resource value: 0x7f020027
+            public const int List_NoFill_C_W = 2130837543;
+
+            // aapt resource value: 0x7f020028
+            public const int List_NoFill_D_W = 2130837544;
+
+            // aapt resource value: 0x7f020029
+            public const int List_NoFill_E_W = 2130837545;
 
             // aapt resource value: 0x7f020010
             public const int next = 2130837520;
@@ -142,6 +199,15 @@ namespace GMAT.Android
 
         public partial class Id
         {
+            // aapt resource value: 0x7f050065
+            public const int aboutTextView = 2131034213;
+
+            // aapt resource value: 0x7f050066
+            public const int barImageButton = 2131034214;
+
+            // aapt resource value: 0x7f050058
+            public const int ButtonSwitch = 2131034200;
+
             // aapt resource value: 0x7f050045
             public const int FlyOutContainer = 2131034181;
 
@@ -150,6 +216,39 @@ namespace GMAT.Android
 
             // aapt resource value: 0x7f050051
             public const int FlyOutMenu = 2131034193;
+
+            // aapt resource value: 0x7f050067
+            public const int helpTextView = 2131034215;
+
+            // aapt resource value: 0x7f050059
+            public const int IconMarkerCheck = 2131034201;
+
+            // aapt resource value: 0x7f050068
+            public const int layout2 = 2131034216;
+
+            // aapt resource value: 0x7f050069
+            public const int linearLayout = 2131034217;
+
+            // aapt resource value: 0x7f05006a
+            public const int linearLayoutMenu = 2131034218;
+
+            // aapt resource value: 0x7f05006b
+            public const int linearLayoutSlider = 2131034219;
+
+            // aapt resource value: 0x7f05006d
+            public const int listViewMcq = 2131034221;
+
+            // aapt resource value: 0x7f05005a
+            public const int ListViewQuestionDetail = 2131034202;
+
+            // aapt resource value: 0x7f05005b
+            public const int ListViewSummary = 2131034203;
+
+            // aapt resource value: 0x7f05006c
+            public const int lisViewMcq1 = 2131034220;
+
+            // aapt resource value: 0x7f05005c
+            public const int MenuContainer = 2131034204;
 
             // aapt resource value: 0x7f050000
             public const int MvxBindingTagUnique = 2131034112;
@@ -250,6 +349,9 @@ namespace GMAT.Android
             // aapt resource value: 0x7f050010
             public const int progressBar1 = 2131034128;
 
+            // aapt resource value: 0x7f05006e
+            public const int questionView = 2131034222;
+
             // aapt resource value: 0x7f050021
             public const int scrollView1 = 2131034145;
 
@@ -271,11 +373,23 @@ namespace GMAT.Android
             // aapt resource value: 0x7f050049
             public const int textViewAnswerContent = 2131034185;
 
+            // aapt resource value: 0x7f05005d
+            public const int TextViewAnswerContent = 2131034205;
+
             // aapt resource value: 0x7f050048
             public const int textViewAnswerTitle = 2131034184;
 
+            // aapt resource value: 0x7f05005e
+            public const int TextViewAnswerTitle = 2131034206;
+
+            // aapt resource value: 0x7f05005f
+            public const int TextViewContent = 2131034207;
+
             // aapt resource value: 0x7f05003a
             public const int textViewCorrect = 2131034170;
+
+            // aapt resource value: 0x7f05006f
+            public const int textViewCorrectAll = 2131034223;
 
             // aapt resource value: 0x7f05004e
             public const int textViewCorrectAnswer = 2131034190;
@@ -301,14 +415,26 @@ namespace GMAT.Android
             // aapt resource value: 0x7f05004a
             public const int textViewExplanation = 2131034186;
 
+            // aapt resource value: 0x7f050060
+            public const int TextViewExplanation = 2131034208;
+
             // aapt resource value: 0x7f050050
             public const int textViewExplanationContent = 2131034192;
+
+            // aapt resource value: 0x7f050061
+            public const int TextViewExplanationContent = 2131034209;
 
             // aapt resource value: 0x7f050054
             public const int textViewHelp = 2131034196;
 
+            // aapt resource value: 0x7f05007d
+            public const int textViewHome = 2131034237;
+
             // aapt resource value: 0x7f05003b
             public const int textViewIncorrect = 2131034171;
+
+            // aapt resource value: 0x7f050070
+            public const int textViewIncorrectAll = 2131034224;
 
             // aapt resource value: 0x7f050035
             public const int textViewIncorrectOverall = 2131034165;
@@ -327,6 +453,9 @@ namespace GMAT.Android
 
             // aapt resource value: 0x7f050044
             public const int textViewOverallScore = 2131034180;
+
+            // aapt resource value: 0x7f050081
+            public const int textViewOverallSummary = 2131034241;
 
             // aapt resource value: 0x7f050016
             public const int textViewPercent = 2131034134;
@@ -355,14 +484,26 @@ namespace GMAT.Android
             // aapt resource value: 0x7f050041
             public const int textViewPracticeScore = 2131034177;
 
+            // aapt resource value: 0x7f05007e
+            public const int textViewPracticeSummary = 2131034238;
+
             // aapt resource value: 0x7f05004c
             public const int textViewQuestion = 2131034188;
+
+            // aapt resource value: 0x7f050062
+            public const int TextViewQuestion = 2131034210;
 
             // aapt resource value: 0x7f050046
             public const int textViewQuestionNumber = 2131034182;
 
+            // aapt resource value: 0x7f050063
+            public const int TextViewQuestionNumber = 2131034211;
+
             // aapt resource value: 0x7f05004d
             public const int textViewQuestionText = 2131034189;
+
+            // aapt resource value: 0x7f050071
+            public const int textViewQuestionTimer = 2131034225;
 
             // aapt resource value: 0x7f050013
             public const int textViewQuite = 2131034131;
@@ -373,8 +514,32 @@ namespace GMAT.Android
             // aapt resource value: 0x7f050042
             public const int textViewReviewScore = 2131034178;
 
+            // aapt resource value: 0x7f05007f
+            public const int textViewReviewSummary = 2131034239;
+
+            // aapt resource value: 0x7f050072
+            public const int textViewScore = 2131034226;
+
+            // aapt resource value: 0x7f050073
+            public const int textViewScoreAll = 2131034227;
+
+            // aapt resource value: 0x7f050074
+            public const int textViewScorePractice = 2131034228;
+
+            // aapt resource value: 0x7f050075
+            public const int textViewScoreReview = 2131034229;
+
+            // aapt resource value: 0x7f050076
+            public const int textViewScoreTest = 2131034230;
+
+            // aapt resource value: 0x7f05007b
+            public const int textViewSettings = 2131034235;
+
             // aapt resource value: 0x7f05003c
             public const int textViewSkipped = 2131034172;
+
+            // aapt resource value: 0x7f050077
+            public const int textViewSkippedAll = 2131034231;
 
             // aapt resource value: 0x7f050036
             public const int textViewSkippedOverall = 2131034166;
@@ -388,14 +553,32 @@ namespace GMAT.Android
             // aapt resource value: 0x7f050032
             public const int textViewSkippedTest = 2131034162;
 
+            // aapt resource value: 0x7f050078
+            public const int textViewSliderText = 2131034232;
+
+            // aapt resource value: 0x7f05007c
+            public const int textViewSummary = 2131034236;
+
             // aapt resource value: 0x7f050023
             public const int textViewSummaryTitle = 2131034147;
+
+            // aapt resource value: 0x7f05007a
+            public const int textViewTest = 2131034234;
 
             // aapt resource value: 0x7f050043
             public const int textViewTestScore = 2131034179;
 
+            // aapt resource value: 0x7f050080
+            public const int textViewTestSummary = 2131034240;
+
             // aapt resource value: 0x7f050011
             public const int textViewTimer = 2131034129;
+
+            // aapt resource value: 0x7f050064
+            public const int TextViewTitle = 2131034212;
+
+            // aapt resource value: 0x7f050079
+            public const int textViewTitle = 2131034233;
 
             // aapt resource value: 0x7f050052
             public const int view1 = 2131034194;
@@ -434,6 +617,9 @@ namespace GMAT.Android
             // aapt resource value: 0x7f030005
             public const int act_summaryList = 2130903045;
 
+            // aapt resource value: 0x7f030014
+            public const int AnswerLayout = 2130903060;
+
             // aapt resource value: 0x7f030006
             public const int FirstView = 2130903046;
 
@@ -458,14 +644,29 @@ namespace GMAT.Android
             // aapt resource value: 0x7f03000d
             public const int Mcq = 2130903053;
 
+            // aapt resource value: 0x7f030015
+            public const int McqQuestion = 2130903061;
+
             // aapt resource value: 0x7f03000e
             public const int MenuLayout = 2130903054;
 
             // aapt resource value: 0x7f03000f
             public const int OverallSummary = 2130903055;
 
+            // aapt resource value: 0x7f030016
+            public const int OverallSummaryView = 2130903062;
+
+            // aapt resource value: 0x7f030017
+            public const int ReviewDetailItemLayout = 2130903063;
+
+            // aapt resource value: 0x7f030018
+            public const int ReviewTopComponent = 2130903064;
+
             // aapt resource value: 0x7f030010
             public const int Settings = 2130903056;
+
+            // aapt resource value: 0x7f030019
+            public const int SettingsView = 2130903065;
 
             // aapt resource value: 0x7f030011
             public const int SplashScreen = 2130903057;
@@ -475,6 +676,12 @@ namespace GMAT.Android
 
             // aapt resource value: 0x7f030013
             public const int SummaryList = 2130903059;
+
+            // aapt resource value: 0x7f03001a
+            public const int SummaryQuestionLayout = 2130903066;
+
+            // aapt resource value: 0x7f03001b
+            public const int SummaryView = 2130903067;
 
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

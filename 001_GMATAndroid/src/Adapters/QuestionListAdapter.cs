@@ -2,11 +2,8 @@ using GMAT.Core.DataObjects;
 using Android.Widget;
 using Android.Views;
 using Android.App;
-using Android.Views.InputMethods;
-using Android.Graphics;
 using Android.Text;
 using Android.Text.Method;
-using Android.Text.Util;
 using GMAT.Android.Views;
 using GMAT.Core;
 

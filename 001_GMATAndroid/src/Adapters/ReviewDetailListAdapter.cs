@@ -4,11 +4,8 @@ using Android.Widget;
 using Android.Views;
 using Android.App;
 using Android.Content;
-using Android.Views.InputMethods;
-using Android.Graphics;
 using Android.Text;
 using Android.Text.Method;
-using Android.Text.Util;
 using GMAT.Android.Views;
 
 namespace GMAT.Android.Adapters

@@ -8,7 +8,6 @@ using GMAT.Android.Views;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Graphics;
 using Android.OS;
 using Android.Util;
 using Android.Views;
@@ -17,7 +16,6 @@ using GMAT.Core;
 using GMAT.Core.ViewModels;
 using System.ComponentModel;
 using GMAT.Core.DataObjects;
-using Java.IO;
 using Cirrious.MvvmCross.Community.Plugins.Sqlite;
 using System.Threading;
 

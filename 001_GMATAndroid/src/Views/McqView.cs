@@ -68,7 +68,7 @@ namespace GMAT.Android.Views
 			var imageViewArrow = FindViewById<ImageView>(Resource.Id.imageViewArrow);
 			imageViewArrow.Click += imageViewArrowClick;
 
-			_animationTraslateOut = AnimationUtils.LoadAnimation(this, Resource.Animation.translate);
+			_animationTraslateOut = AnimationUtils.LoadAnimation(this, Resource.Animation.translateOut);
 			_animationTraslateOut.AnimationEnd += _animationTraslateOut_AnimationEnd;
 
 			_imageViewMenu.Click += _imageViewMenu_Click;

@@ -9,7 +9,6 @@ using Cirrious.MvvmCross.Droid.Views;
 using GMAT.Core.ViewModels;
 using RangeSlider;
 using GMAT.Core;
-using Android.Graphics;
 using Android.Net;
 
 namespace GMAT.Android.Views

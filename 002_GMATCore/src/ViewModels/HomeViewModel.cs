@@ -111,7 +111,7 @@ namespace GMAT.Core.ViewModels
 		{
 			if(Questions != null)
 			{
-				ShowViewModel<McqViewModel> (new { questionType = McqViewModel.QuestionType.Test, resetSession = true });
+				ShowViewModel<McqViewModel> (new { selectedQuestionType = McqViewModel.QuestionType.Test, resetSession = true });
 			}
 		}
 
@@ -122,12 +122,12 @@ namespace GMAT.Core.ViewModels
 
 		public void GoToMcqViewModel(bool resetSession)
 		{
-			ShowViewModel<McqViewModel> (new { questionType = McqViewModel.QuestionType.Practice, resetSession = resetSession });
+			ShowViewModel<McqViewModel> (new { selectedQuestionType = McqViewModel.QuestionType.Practice, resetSession = resetSession });
 		}
 
 		public void GoToMcqReviewViewModel(bool resetSession)
 		{
-			ShowViewModel<McqViewModel> (new { questionType = McqViewModel.QuestionType.Review, resetSession = resetSession });
+			ShowViewModel<McqViewModel> (new { selectedQuestionType = McqViewModel.QuestionType.Review, resetSession = resetSession });
 		}
 
 		public void RefreshQuestions()

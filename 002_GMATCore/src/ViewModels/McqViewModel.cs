@@ -215,7 +215,7 @@ namespace GMAT.Core.ViewModels
         }
 
         /// <summary>
-        /// Only Test mode uses this. max 0 means all questions. With min 0 the count is in [0,
+        /// Only Test mode uses this. max 0 means all questions. With min 0 the count is in [1,
         /// max); otherwise it is in [min, max). The upper bound is exclusive in both cases.
         /// </summary>
         public void SetMinMaxValues(int min, int max)
@@ -224,11 +224,10 @@ namespace GMAT.Core.ViewModels
             {
                 max = max == 0 ? QuestionList.Count : max;
                 var random = new Random();
-                var numOfQuestions = max == 1 ? 1 : (min == 0 ? random.Next(max) : random.Next(min, max));
+                var numOfQuestions = max == 1 ? 1 : (min == 0 ? random.Next(1, max) : random.Next(min, max));
                 var list = new List<Question>();
                 // Draws random questions until the count is reached, skipping repeats by Id. It
-                // needs numOfQuestions <= QuestionList.Count or it never ends. A count of 0 leaves
-                // the list empty, and list[0] then throws.
+                // needs numOfQuestions <= QuestionList.Count or it never ends.
                 while (list.Count != numOfQuestions)
                 {
                     var newQuestion = QuestionList[random.Next(1, QuestionList.Count + 1) - 1];

@@ -1,0 +1,32 @@
+using Android.Content;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace GMAT.Android.Views
+{
+    /// <summary>
+    /// The fly-out menu of a screen: its first child is the menu, the second the screen's content.
+    /// The menu shows while the container is opened; isTracking is set while the menu is dragged.
+    /// </summary>
+    public class FlyOutContainer : FrameLayout
+    {
+        public bool opened;
+        public bool isTracking;
+
+        public FlyOutContainer(Context context, IAttributeSet attrs)
+            : base(context, attrs)
+        {
+        }
+
+        public bool AnimatedOpened
+        {
+            get { return opened; }
+            set
+            {
+                opened = value;
+                GetChildAt(0).Visibility = opened ? ViewStates.Visible : ViewStates.Gone;
+            }
+        }
+    }
+}
