@@ -1,5 +1,6 @@
 // Stand-in for the third-party RangeSlider control, which no registry serves: a slider with a
-// left and a right thumb between 0 and MaxValue. Setting a thumb's value raises its event.
+// left and a right thumb between 0 and MaxValue; the right thumb stays at MaxValue until it is
+// set. Setting a thumb's value raises its event.
 using System;
 using Android.Content;
 using Android.Views;
@@ -9,7 +10,7 @@ namespace RangeSlider
     public class RangeSliderView : View
     {
         private float _leftValue;
-        private float _rightValue;
+        private float? _rightValue;
 
         public RangeSliderView(Context context, int minValue, int maxValue, int step)
             : base(context)
@@ -35,7 +36,7 @@ namespace RangeSlider
 
         public float RightValue
         {
-            get { return _rightValue; }
+            get { return _rightValue ?? MaxValue; }
             set
             {
                 _rightValue = value;

@@ -131,8 +131,8 @@ namespace GMAT.Core.ViewModels
                     {
                         // The index is taken from results, not QuestionList. This only matches
                         // because in Practice mode the two are the same list. If the last question
-                        // was answered, index + 1 falls past the end.
-                        Question = QuestionList[results.IndexOf(last) + 1];
+                        // was answered, the session resumes on it.
+                        Question = QuestionList[Math.Min(results.IndexOf(last) + 1, QuestionList.Count - 1)];
                     }
                     else
                     {
@@ -146,7 +146,7 @@ namespace GMAT.Core.ViewModels
                     {
                         // Review indexes into the filtered list, so positions count flagged
                         // questions only.
-                        Question = QuestionList[QuestionList.IndexOf(last) + 1];
+                        Question = QuestionList[Math.Min(QuestionList.IndexOf(last) + 1, QuestionList.Count - 1)];
                     }
                     else
                     {
