@@ -95,14 +95,14 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Waits until the UI thread has had nothing to do, and no other thread of the app has run,
-        /// for a moment.
+        /// Waits until the UI thread has had nothing to do, and no other thread of the app has run
+        /// or waited to, for a moment.
         /// </summary>
         public static void WaitIdle()
         {
             while (true)
             {
-                if (Volatile.Read(ref _pending) > 0 || OtherThreadsRunning())
+                if (Volatile.Read(ref _pending) > 0 || ThreadPool.PendingWorkItemCount > 0 || OtherThreadsRunning())
                     _lastWork = DateTime.UtcNow;
                 else if (DateTime.UtcNow - _lastWork > TimeSpan.FromMilliseconds(300))
                     return;
