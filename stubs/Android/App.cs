@@ -308,7 +308,7 @@ namespace Android.App
             if (index < 0)
                 return false;
             ActivityThread.Dialog = null;
-            Buttons[index].Value(this, new DialogClickEventArgs(index));
+            Buttons[index].Value(this, new DialogClickEventArgs());
             return true;
         }
 

@@ -22,7 +22,6 @@ namespace Android.Views
     {
         public View(Context context)
         {
-            Context = context;
             Alpha = 1;
             Enabled = true;
         }
@@ -40,7 +39,6 @@ namespace Android.Views
                 Visibility = (ViewStates)Enum.Parse(typeof(ViewStates), visibility, true);
         }
 
-        public Context Context { get; private set; }
         public IAttributeSet Attributes { get; private set; }
         public int Id { get; set; }
         public ViewStates Visibility { get; set; }
@@ -81,11 +79,6 @@ namespace Android.Views
     public class ViewGroup : View
     {
         private readonly List<View> _children = new List<View>();
-
-        public ViewGroup(Context context)
-            : base(context)
-        {
-        }
 
         public ViewGroup(Context context, IAttributeSet attrs)
             : base(context, attrs)
@@ -182,17 +175,11 @@ namespace Android.Views.Animations
         {
             var handler = AnimationEnd;
             if (handler != null)
-                handler(this, new AnimationEndEventArgs(this));
+                handler(this, new AnimationEndEventArgs());
         }
 
         public class AnimationEndEventArgs : EventArgs
         {
-            public AnimationEndEventArgs(Animation animation)
-            {
-                Animation = animation;
-            }
-
-            public Animation Animation { get; private set; }
         }
     }
 
