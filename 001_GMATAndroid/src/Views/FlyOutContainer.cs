@@ -7,7 +7,8 @@ namespace GMAT.Android.Views
 {
     /// <summary>
     /// The fly-out menu of a screen: its first child is the menu, the second the screen's content.
-    /// The menu shows while the container is opened; isTracking is set while the menu is dragged.
+    /// The menu shows while the container is opened. isTracking tells whether the menu is being
+    /// dragged; menus here open and close by tapping only, so it stays false.
     /// </summary>
     public class FlyOutContainer : FrameLayout
     {
