@@ -73,7 +73,7 @@ namespace Android.App
                 Crash = null;
                 App = app;
                 ApplicationContext = new Context();
-                var main = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>() != null && t.GetCustomAttribute<ActivityAttribute>().MainLauncher);
+                var main = app.GetTypes().First(t => (t.GetCustomAttribute<ActivityAttribute>() ?? new ActivityAttribute()).MainLauncher);
                 StartActivity(new Intent(ApplicationContext, main));
             });
         }

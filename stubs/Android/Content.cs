@@ -149,7 +149,7 @@ namespace Android.Content
 
         private ISharedPreferencesEditor Put(string key, IFormattable value)
         {
-            lock (_edits) _edits[key] = value == null ? null : value.ToString(null, CultureInfo.InvariantCulture);
+            lock (_edits) _edits[key] = value.ToString(null, CultureInfo.InvariantCulture);
             return this;
         }
 

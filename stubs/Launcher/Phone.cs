@@ -72,10 +72,13 @@ namespace Launcher
                     ActivityThread.Invoke(() =>
                     {
                         var slider = Shown().Select(v => v.Key).OfType<RangeSliderView>().FirstOrDefault();
-                        var value = Math.Max(0, Math.Min(slider == null ? 0 : slider.MaxValue, float.Parse(words[2])));
                         if (slider == null)
+                        {
                             error = "No slider on screen.";
-                        else if (words[1] == "left")
+                            return;
+                        }
+                        var value = Math.Max(0, Math.Min(slider.MaxValue, float.Parse(words[2])));
+                        if (words[1] == "left")
                             slider.LeftValue = value;
                         else
                             slider.RightValue = value;
