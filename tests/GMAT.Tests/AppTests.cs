@@ -171,7 +171,8 @@ namespace GMAT.Tests
         [Fact]
         public void SettingsSavesTheTestRange()
         {
-            var screen = Do(Start() == null ? null : "tap textViewSettings");
+            Start();
+            var screen = Do("tap textViewSettings");
             Assert.Contains("textViewNumberOfQuestions: 6", screen);
             Assert.Contains("textViewSliderText: 6", screen);
             Assert.Contains("textViewSliderText: 5", Do("slide right 5"));
