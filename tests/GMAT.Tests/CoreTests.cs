@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.IoC;
@@ -121,7 +122,37 @@ namespace GMAT.Tests
             var newer = Bank();
             newer[3].LastUpdateDate = "2014-04-10 08:00:00";
             add(newer);
-            Assert.Equal(12, _dataService.GetQuestionsWithoutAnswers().Result.Count);
+            var stored = _dataService.GetQuestionsWithoutAnswers().Result;
+            Assert.Equal(Enumerable.Range(1, 6), stored.Select(q => q.QuestionNumber));
+            Assert.Equal("2014-04-10 08:00:00", stored[3].LastUpdateDate);
+
+            var unreadable = Bank();
+            unreadable[3].LastUpdateDate = "10.04.2014";
+            home.AddQuestions(unreadable);
+            WaitFor(() => !home.ShowLoading);
+            Assert.Equal(6, _dataService.GetQuestionsWithoutAnswers().Result.Count);
+        }
+
+        [Fact]
+        public void McqLoadingShowsFromInitAndEndsWhenThereIsNothingToAsk()
+        {
+            // Loading can't start before the opening task ends, as both share this scheduler.
+            var scheduler = new ConcurrentExclusiveSchedulerPair().ExclusiveScheduler;
+            Func<McqViewModel.QuestionType, McqViewModel> open = type =>
+            {
+                var mcq = Task.Factory.StartNew(() =>
+                {
+                    var shown = Show<McqViewModel>(new { selectedQuestionType = type, resetSession = false });
+                    Assert.True(shown.ShowLoading);
+                    return shown;
+                }, CancellationToken.None, TaskCreationOptions.None, scheduler).Result;
+                WaitFor(() => !mcq.ShowLoading);
+                return mcq;
+            };
+
+            Assert.Null(open(McqViewModel.QuestionType.Practice).Question);
+            StoredBank();
+            Assert.Null(open(McqViewModel.QuestionType.Review).Question);
         }
 
         [Fact]

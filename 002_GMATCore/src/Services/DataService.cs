@@ -14,8 +14,7 @@ namespace GMAT.Core.Services
 		readonly ISQLiteConnection _connection;
 
 		/// <summary>
-		/// Exceptions during open or table creation are swallowed, leaving _connection possibly
-		/// null so later calls throw NullReferenceException.
+		/// Exceptions during open or table creation are passed on to the caller.
 		/// </summary>
 		public DataService(ISQLiteConnectionFactory factory)
 		{
@@ -27,6 +26,7 @@ namespace GMAT.Core.Services
 			}
 			catch (Exception ex)
 			{
+				throw;
 			}
 		}
 
@@ -59,6 +59,7 @@ namespace GMAT.Core.Services
 			}
 			catch ( Exception ex)
 			{                        
+				throw;
 			}
 		}
 
@@ -83,6 +84,7 @@ namespace GMAT.Core.Services
 			}
 			catch ( Exception ex)
 			{                        
+				throw;
 			}
 		}
 
@@ -105,6 +107,7 @@ namespace GMAT.Core.Services
 			}
 			catch ( Exception ex)
 			{                        
+				throw;
 			}
 		}
 
@@ -134,7 +137,7 @@ namespace GMAT.Core.Services
 			}
 			catch ( Exception ex)
 			{
-
+				throw;
 			}
 		}
 

@@ -190,8 +190,10 @@ namespace GMAT.Core.ViewModels
 
 					if(v == null || v.Count == 0 || isNewAdded)
 					{
-						// Inserts the full incoming set without removing old rows, so an existing
-						// number gains a second copy.
+						// The full incoming set replaces the stored one, so no number gains a second
+						// copy.
+						if(isNewAdded)
+							_dataService.Clear ();
 						_dataService.Insert (questions);
 						Questions = new List<DataObjects.Question>(questions);
 					}
@@ -205,7 +207,8 @@ namespace GMAT.Core.ViewModels
 				}
 				catch(Exception ex)
 				{
-
+					_isUpdating = false;
+					ShowLoading = false;
 				}
 			});
 		}

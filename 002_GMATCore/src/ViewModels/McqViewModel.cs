@@ -115,12 +115,19 @@ namespace GMAT.Core.ViewModels
 
             // The continuation runs once loading finishes, so Question and QuestionList are still
             // null when Init returns. Callers must wait for ShowLoading to go false.
+            ShowLoading = true;
             _dataService.GetQuestionsWithoutAnswers().ContinueWith(t =>
             {
-                ShowLoading = true;
                 var results = t.Result;
                 if (results != null && results.Count > 0)
                     QuestionList = SelectedQuestionType == QuestionType.Review ? results.Where(q => q.ReviewFlaged).ToList() : results;
+
+                // With no stored or no flagged questions there is none to show.
+                if (QuestionList == null || QuestionList.Count == 0)
+                {
+                    ShowLoading = false;
+                    return;
+                }
 
                 if (SelectedQuestionType == QuestionType.Practice)
                 {
