@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Android.App;
+using GMAT.Android.Views;
 using Launcher;
 using SQLite;
 using Xunit;
@@ -164,6 +166,10 @@ namespace GMAT.Tests
                 var counts = Regex.Matches(screen, @"textView(Correct|Incorrect): (\d)/(\d)").Cast<Match>().ToList();
                 Assert.All(counts, m => Assert.Equal(answered.ToString(), m.Groups[3].Value));
                 Assert.Equal(answered, counts.Sum(m => int.Parse(m.Groups[2].Value)));
+                var finished = ActivityThread.Stack.OfType<McqView>().Last().McqViewModel;
+                var time = finished.TimerStr;
+                Thread.Sleep(1100);
+                Assert.Equal(time, finished.TimerStr);
                 Do("tap imageViewMenu", "tap textViewHome");
             }
         }

@@ -32,7 +32,7 @@ namespace GMAT.Android.Views
         /// </summary>
         public static int ToPixels(this Context ctx, int dp)
         {
-            return Convert.ToInt32(dp * ctx.Resources.DisplayMetrics.Density + 0.5f);
+            return (int)(dp * ctx.Resources.DisplayMetrics.Density + 0.5f);
         }
     }
 
@@ -94,7 +94,8 @@ namespace GMAT.Android.Views
                         }
                         catch(System.Exception)
                         {
-
+                            _homeViewModel.ShowLoading = false;
+                            RunOnUiThread(() => Toast.MakeText(this, "The questions could not be loaded", ToastLength.Short).Show());
                         }
                     };            
 

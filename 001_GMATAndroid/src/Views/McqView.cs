@@ -34,6 +34,7 @@ namespace GMAT.Android.Views
 		private ImageView _imageViewMenu;
 		private ImageView _imageViewFlag;
 		private TextView _textViewPercent;
+		private Timer _timer;
 		private FlurryClient client = new FlurryClient();
 		public McqViewModel McqViewModel { get { return (McqViewModel)ViewModel; } }
 
@@ -89,10 +90,11 @@ namespace GMAT.Android.Views
 
 
 			// In test mode the flag is hidden by setting its alpha to zero, not by changing its
-			// visibility.
+			// visibility, and disabled so that a tap where it stands doesn't toggle it.
 			if (McqViewModel.SelectedQuestionType == McqViewModel.QuestionType.Test)
 			{
 				_imageViewFlag.Alpha = 0.0f;
+				_imageViewFlag.Enabled = false;
 			}
 
 			// One preferences file holds four counters per mode: total, answered, correct and
@@ -165,12 +167,17 @@ namespace GMAT.Android.Views
 		{
 			base.OnStart();
 			client.OnStartActivity(this);
+			// The test timer stops while the screen is stopped and runs on when it comes back.
+			if (_timer != null)
+				_timer.Start();
 		}
 
 		protected override void OnStop()
 		{
 			base.OnStop();	
 			client.OnStopActivity(this);
+			if (_timer != null)
+				_timer.Stop();
 		}
 
 		/// <summary>
@@ -305,6 +312,8 @@ namespace GMAT.Android.Views
 
 		private void _imageViewFlag_Click(object sender, EventArgs e)
 		{
+			if (McqViewModel.Question == null)
+				return;
 			// In review mode, unflagging asks for confirmation first. Confirming also moves on to
 			// the next question.
 			if (McqViewModel.SelectedQuestionType == McqViewModel.QuestionType.Review)
@@ -328,9 +337,9 @@ namespace GMAT.Android.Views
 
 		private void _imageViewAnswer_Click(object sender, EventArgs e)
 		{
-			// Once the explanation is shown, taps on the letters are ignored, so the answer cannot
-			// be changed from here.
-			if (!_explanationShown)
+			// Once the explanation is shown, or when there is no question, taps on the letters are
+			// ignored, so the answer cannot be changed from here.
+			if (!_explanationShown && McqViewModel.Question != null)
 			{
 				// Letters map to answer indexes in order: A is 0 and E is 4.
 				if (sender.Equals(_imageViewA))
@@ -392,9 +401,9 @@ namespace GMAT.Android.Views
 					{
 						// Fires every 1000 ms. This is the only place a timer is created, and only
 						// in test mode.
-						var timer = new Timer(1000.0);
-						timer.Elapsed += timer_Elapsed;
-						timer.Start();
+						_timer = new Timer(1000.0);
+						_timer.Elapsed += timer_Elapsed;
+						_timer.Start();
 					}
 				}
 			}
@@ -499,7 +508,8 @@ namespace GMAT.Android.Views
 
 		private void imageViewArrowClick(object sender, EventArgs e)
 		{
-			((McqViewModel)ViewModel).NextQuestion();
+			if (McqViewModel.Question != null)
+				((McqViewModel)ViewModel).NextQuestion();
 		}
 
 		/// <summary>
