@@ -54,10 +54,10 @@ namespace GMAT.Android.Views
             base.OnCreate(bundle);
             _homeViewModel.PropertyChanged += _homeViewModel_PropertyChanged;
 
-            ISharedPreferences prefences = GetSharedPreferences(Constants.SettingsSharedPreference, FileCreationMode.Private);
+            ISharedPreferences preferences = GetSharedPreferences(Constants.SettingsSharedPreference, FileCreationMode.Private);
             // An empty or unparsable stored date leaves lastDate at DateTime.MinValue, so a first
             // run always loads the questions.
-            string lastUpdateDate = prefences.GetString(Constants.LastUpdateDatePreferenceKey,string.Empty);
+            string lastUpdateDate = preferences.GetString(Constants.LastUpdateDatePreferenceKey,string.Empty);
             DateTime lastDate = new DateTime();                     
             DateTime.TryParseExact(lastUpdateDate, "yyyy-MM-dd",CultureInfo.InvariantCulture, DateTimeStyles.None, out lastDate);
            
@@ -86,7 +86,7 @@ namespace GMAT.Android.Views
 
                             // The date is stored only after the questions were added; if anything
                             // throws, it stays old and the next launch loads again.
-                            ISharedPreferencesEditor prefEditor = prefences.Edit();
+                            ISharedPreferencesEditor prefEditor = preferences.Edit();
                             // Must match the yyyy-MM-dd pattern parsed above, or every launch
                             // reloads.
                             prefEditor.PutString(Constants.LastUpdateDatePreferenceKey, DateTime.Today.ToString("yyyy-MM-dd"));
@@ -243,21 +243,21 @@ namespace GMAT.Android.Views
         /// </summary>
         private void CalculateScore()
         {
-            ISharedPreferences prefences = GetSharedPreferences(Constants.ScoreSharedPreference, FileCreationMode.Private);
+            ISharedPreferences preferences = GetSharedPreferences(Constants.ScoreSharedPreference, FileCreationMode.Private);
 
             int correct = 0;
             int incorrect = 0;
             int numberOfQuestions= 0;
 
-            correct = prefences.GetInt(Constants.NumOfCorrectPracticeQuestions, 0);
-            incorrect = prefences.GetInt(Constants.NumOfIncorrectPracticeQuestions, 0);
-            numberOfQuestions = prefences.GetInt(Constants.NumOfPracticeQuestions, 0);             
-            correct += prefences.GetInt(Constants.NumOfCorrectReviewQuestions, 0);
-            incorrect += prefences.GetInt(Constants.NumOfIncorrectReviewQuestions, 0);
-            numberOfQuestions += prefences.GetInt(Constants.NumOfReviewQuestions, 0);
-            correct += prefences.GetInt(Constants.NumOfCorrectTestQuestions, 0);
-            incorrect += prefences.GetInt(Constants.NumOfIncorrectTestQuestions, 0);
-            numberOfQuestions += prefences.GetInt(Constants.NumOfTestQuestions, 0);
+            correct = preferences.GetInt(Constants.NumOfCorrectPracticeQuestions, 0);
+            incorrect = preferences.GetInt(Constants.NumOfIncorrectPracticeQuestions, 0);
+            numberOfQuestions = preferences.GetInt(Constants.NumOfPracticeQuestions, 0);             
+            correct += preferences.GetInt(Constants.NumOfCorrectReviewQuestions, 0);
+            incorrect += preferences.GetInt(Constants.NumOfIncorrectReviewQuestions, 0);
+            numberOfQuestions += preferences.GetInt(Constants.NumOfReviewQuestions, 0);
+            correct += preferences.GetInt(Constants.NumOfCorrectTestQuestions, 0);
+            incorrect += preferences.GetInt(Constants.NumOfIncorrectTestQuestions, 0);
+            numberOfQuestions += preferences.GetInt(Constants.NumOfTestQuestions, 0);
 
             // Example: 6 correct, 2 incorrect, 20 questions gives 6/8 = 75% correct and 8/20 = 40%
             // attempted.

@@ -22,7 +22,7 @@ namespace GMAT.Android.Views
 		private LinearLayout _linearLayoutMenu;
 		private ListView _listViewQuestionItems;
 		private ListView _listViewQuestionItems1;
-		private Animation _animationTraslateOut;
+		private Animation _animationTranslateOut;
 		private bool _explanationShown = false;
 		private bool _isMinMaxSetted = false;
 		private ImageView _imageViewA;
@@ -69,8 +69,8 @@ namespace GMAT.Android.Views
 			var imageViewArrow = FindViewById<ImageView>(Resource.Id.imageViewArrow);
 			imageViewArrow.Click += imageViewArrowClick;
 
-			_animationTraslateOut = AnimationUtils.LoadAnimation(this, Resource.Animation.translateOut);
-			_animationTraslateOut.AnimationEnd += _animationTraslateOut_AnimationEnd;
+			_animationTranslateOut = AnimationUtils.LoadAnimation(this, Resource.Animation.translateOut);
+			_animationTranslateOut.AnimationEnd += _animationTranslateOut_AnimationEnd;
 
 			_imageViewMenu.Click += _imageViewMenu_Click;
 			_linearLayoutMenu.Click += _linearLayoutMenu_Click;
@@ -264,7 +264,7 @@ namespace GMAT.Android.Views
 			// The new adapter goes on the second list and moves to the visible list when the
 			// animation ends.
 			_listViewQuestionItems1.Adapter = new ExplanationListAdapter(this, ((McqViewModel)ViewModel).Question);
-			_listViewQuestionItems.StartAnimation(_animationTraslateOut);
+			_listViewQuestionItems.StartAnimation(_animationTranslateOut);
 			_explanationShown = true;
 		}
 
@@ -295,7 +295,7 @@ namespace GMAT.Android.Views
 			// Same handover as for the explanation. The question adapter is staged on the second
 			// list first.
 			_listViewQuestionItems1.Adapter = new QuestionListAdapter(this, ((McqViewModel)ViewModel).Question);
-			_listViewQuestionItems.StartAnimation(_animationTraslateOut);
+			_listViewQuestionItems.StartAnimation(_animationTranslateOut);
 			_explanationShown = false;
 		}
 
@@ -323,7 +323,7 @@ namespace GMAT.Android.Views
 				builder.SetMessage("Do you want to unflag the question?");
 				builder.SetPositiveButton("Yes", (s, pea) =>
 				{
-					McqViewModel.ToogleFlag();
+					McqViewModel.ToggleFlag();
 					_imageViewFlag.SetImageResource(McqViewModel.Question.ReviewFlaged ? Resource.Drawable.FlagYellow : Resource.Drawable.FlagGrey);
 					McqViewModel.NextQuestion();
 				});
@@ -331,7 +331,7 @@ namespace GMAT.Android.Views
 				builder.Show();
 				return;
 			}
-			McqViewModel.ToogleFlag();
+			McqViewModel.ToggleFlag();
 			_imageViewFlag.SetImageResource(McqViewModel.Question.ReviewFlaged ? Resource.Drawable.FlagYellow : Resource.Drawable.FlagGrey);
 		}
 
@@ -355,7 +355,7 @@ namespace GMAT.Android.Views
 			}
 		}
 
-		private void av(){
+		private void UpdateTimerText(){
 			var textQuestionTimer = FindViewById<TextView>(Resource.Id.textViewQuestionTimer);
 			textQuestionTimer.Text = McqViewModel.TimerStr;
 		}
@@ -468,7 +468,7 @@ namespace GMAT.Android.Views
 				int numOfReview = sharedPreferences.GetInt(Constants.NumOfReviewQuestions, 0);
 				int numOfAnsweredReview = sharedPreferences.GetInt(Constants.NumOfAnsweredReviewQuestions, 0);
 				int numOfCorrectReview = sharedPreferences.GetInt(Constants.NumOfCorrectReviewQuestions, 0);
-				int numOIncorrectReview = sharedPreferences.GetInt(Constants.NumOfIncorrectReviewQuestions, 0);
+				int numOfIncorrectReview = sharedPreferences.GetInt(Constants.NumOfIncorrectReviewQuestions, 0);
 				// A question that is now flagged while ReviewFlagChanged is false leaves the
 				// review set. Its total and answered counts drop by one, and so does its correct
 				// or incorrect tally if it had a review answer. The opposite case only raises the
@@ -482,7 +482,7 @@ namespace GMAT.Android.Views
 						if (McqViewModel.Question.SelectedReviewAnswer.Correct)
 							numOfCorrectReview--;
 						else
-							numOIncorrectReview--;				
+							numOfIncorrectReview--;				
 					}
 
 				}
@@ -493,12 +493,12 @@ namespace GMAT.Android.Views
 				editor.PutInt(Constants.NumOfReviewQuestions, numOfReview);
 				editor.PutInt(Constants.NumOfAnsweredReviewQuestions, numOfAnsweredReview);
 				editor.PutInt(Constants.NumOfCorrectReviewQuestions, numOfCorrectReview);
-				editor.PutInt(Constants.NumOfIncorrectReviewQuestions, numOIncorrectReview);
+				editor.PutInt(Constants.NumOfIncorrectReviewQuestions, numOfIncorrectReview);
 				editor.Commit();
 			}
 		}
 
-		private void _animationTraslateOut_AnimationEnd(object sender, Animation.AnimationEndEventArgs e)
+		private void _animationTranslateOut_AnimationEnd(object sender, Animation.AnimationEndEventArgs e)
 		{
 			// The slide-out animation plays on the visible list while the new adapter waits on the
 			// second list. Only when it ends is the adapter handed over, so the old content stays

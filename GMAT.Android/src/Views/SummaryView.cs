@@ -21,7 +21,7 @@ namespace GMAT.Android.Views
         /// The direct cast throws if the bound view model is not a SummaryViewModel.
         /// </summary>
         public SummaryViewModel SummaryViewModel { get { return (SummaryViewModel)this.ViewModel; } }
-        private LinearLayout _lieantLayoutSummary, _linearLayoutMenu;
+        private LinearLayout _linearLayoutSummary, _linearLayoutMenu;
         private ListView _listViewSummary, _listViewQuestionDetail;
         private Button _buttonSwitch;
         private TextView _textViewTitle, _textViewSummaryTitle, _textViewCorrect, _textViewIncorrect, _textViewSkipped, _textViewPercent;
@@ -32,7 +32,7 @@ namespace GMAT.Android.Views
             base.OnCreate(bundle);
             this.SetContentView(GMAT.Android.Resource.Layout.SummaryView);
             _buttonSwitch = FindViewById<Button>(GMAT.Android.Resource.Id.ButtonSwitch);
-            _lieantLayoutSummary = FindViewById<LinearLayout>(GMAT.Android.Resource.Id.linearLayoutSummary);
+            _linearLayoutSummary = FindViewById<LinearLayout>(GMAT.Android.Resource.Id.linearLayoutSummary);
             _linearLayoutMenu = FindViewById<LinearLayout>(GMAT.Android.Resource.Id.linearLayoutMenu);
             _listViewSummary = FindViewById<ListView>(GMAT.Android.Resource.Id.ListViewSummary);
             _listViewQuestionDetail = FindViewById<ListView>(GMAT.Android.Resource.Id.ListViewQuestionDetail);
@@ -181,24 +181,24 @@ namespace GMAT.Android.Views
         /// </summary>
         void _buttonSwitch_Click(object sender, EventArgs e)
         {
-            if (_lieantLayoutSummary.Visibility == ViewStates.Visible)
+            if (_linearLayoutSummary.Visibility == ViewStates.Visible)
             {
                 // The detail list is hidden too, so only the question list remains visible.
-                _lieantLayoutSummary.Visibility = _listViewQuestionDetail.Visibility = ViewStates.Gone;
+                _linearLayoutSummary.Visibility = _listViewQuestionDetail.Visibility = ViewStates.Gone;
                 _listViewSummary.Visibility = ViewStates.Visible;
                 _buttonSwitch.Text = "Summary";
                 _textViewTitle.Visibility = ViewStates.Visible;
             }
             else if (_listViewSummary.Visibility == ViewStates.Visible)
             {
-                _lieantLayoutSummary.Visibility = ViewStates.Visible;
+                _linearLayoutSummary.Visibility = ViewStates.Visible;
                 _listViewSummary.Visibility = _listViewQuestionDetail.Visibility = ViewStates.Gone;
                 _buttonSwitch.Text = "Detail";
                 _textViewTitle.Visibility = ViewStates.Gone;
             }
             else if (_listViewQuestionDetail.Visibility == ViewStates.Visible)
             {
-                _lieantLayoutSummary.Visibility = _listViewQuestionDetail.Visibility = ViewStates.Gone;
+                _linearLayoutSummary.Visibility = _listViewQuestionDetail.Visibility = ViewStates.Gone;
                 _listViewSummary.Visibility = ViewStates.Visible;
                 _buttonSwitch.Text = "Summary";
                 _textViewTitle.Visibility = ViewStates.Visible;

@@ -73,7 +73,7 @@ namespace GMAT.Core.ViewModels
 		{
 			get
 			{
-				_goSettingsCommand = _goSettingsCommand ?? new MvxCommand(GoSettingsModel);
+				_goSettingsCommand = _goSettingsCommand ?? new MvxCommand(GoToSettingsViewModel);
 				return _goSettingsCommand;
 			}
 		}
@@ -115,7 +115,7 @@ namespace GMAT.Core.ViewModels
 			}
 		}
 
-		private void GoSettingsModel()
+		private void GoToSettingsViewModel()
 		{
 			ShowViewModel<SettingsViewModel> ();
 		}	
@@ -157,9 +157,9 @@ namespace GMAT.Core.ViewModels
 			{
 				try
 				{
-					var v = t.Result;
+					var storedQuestions = t.Result;
 					var isNewAdded = false;
-					if(v != null && v.Count > 0)
+					if(storedQuestions != null && storedQuestions.Count > 0)
 					{
 						foreach(var question in questions)
 						{
@@ -188,7 +188,7 @@ namespace GMAT.Core.ViewModels
 						}
 					}
 
-					if(v == null || v.Count == 0 || isNewAdded)
+					if(storedQuestions == null || storedQuestions.Count == 0 || isNewAdded)
 					{
 						// The full incoming set replaces the stored one, so no number gains a second
 						// copy.
@@ -199,7 +199,7 @@ namespace GMAT.Core.ViewModels
 					}
 					else
 					{
-						Questions = v;
+						Questions = storedQuestions;
 					}
 
 					_isUpdating = false;

@@ -320,7 +320,7 @@ namespace GMAT.Core.ViewModels
             ShowViewModel<SummaryViewModel>(new { selectedQuestionType = SelectedQuestionType });
         }
 
-        public void ToogleFlag()
+        public void ToggleFlag()
         {
             // ReviewFlagChanged takes the new flag value, which is computed before the flag itself
             // is flipped.
