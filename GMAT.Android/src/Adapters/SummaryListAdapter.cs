@@ -60,7 +60,7 @@ namespace GMAT.Android.Adapters
 				_activity.SummaryViewModel.LoadAnswers(question);
 			} 
 
-			View view = ((Activity)_activity).LayoutInflater.Inflate(Resource.Layout.SummaryQuestionLayout, null);
+			View view = _activity.LayoutInflater.Inflate(Resource.Layout.SummaryQuestionLayout, null);
 			TextView textIndex = view.FindViewById<TextView>(Resource.Id.TextViewQuestionNumber);
 			ImageView imageCheck = view.FindViewById<ImageView>(Resource.Id.IconMarkerCheck);
 			textIndex.Text = question.QuestionNumber.ToString();

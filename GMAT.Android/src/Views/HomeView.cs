@@ -82,7 +82,7 @@ namespace GMAT.Android.Views
                                 _homeViewModel.AddQuestions(questions);
                             }
 
-							GMAT.Core.ViewModels.HomeViewModel.DoNotUpdate = true;
+							HomeViewModel.DoNotUpdate = true;
 
                             // The date is stored only after the questions were added; if anything
                             // throws, it stays old and the next launch loads again.
@@ -270,8 +270,8 @@ namespace GMAT.Android.Views
             else
             {
                 // With no answers recorded both lines show fixed zero text.
-                _textViewPercentCorrect.Text = string.Format("0% correct", (int)System.Math.Round(((double)correct / (correct + incorrect)) * 100));
-                _textViewPercentAttempted.Text = string.Format("(0% attempted)", (int)System.Math.Round(((double)(correct + incorrect) / numberOfQuestions ) * 100));
+                _textViewPercentCorrect.Text = "0% correct";
+                _textViewPercentAttempted.Text = "(0% attempted)";
             }
         }
     }

@@ -66,8 +66,7 @@ namespace GMAT.Android.Views
 			_imageViewE.Click += _imageViewAnswer_Click;
 			_imageViewFlag.Click += _imageViewFlag_Click;
 
-			var imageViewArrow = FindViewById<ImageView>(Resource.Id.imageViewArrow);
-			imageViewArrow.Click += imageViewArrowClick;
+			_imageViewArrow.Click += imageViewArrowClick;
 
 			_animationTranslateOut = AnimationUtils.LoadAnimation(this, Resource.Animation.translateOut);
 			_animationTranslateOut.AnimationEnd += _animationTranslateOut_AnimationEnd;
@@ -160,7 +159,7 @@ namespace GMAT.Android.Views
 			if(numOfIncorrect == 0 && numOfCorrect == 0)
 				_textViewPercent.Text = "0%";
 			else
-				_textViewPercent.Text = string.Format ("{0}%", (int)Math.Round (((double)numOfCorrect / (double)(numOfIncorrect + numOfCorrect)) * 100.0));
+				_textViewPercent.Text = string.Format ("{0}%", (int)Math.Round (((double)numOfCorrect / (numOfIncorrect + numOfCorrect)) * 100.0));
 		}
 
 		protected override void OnStart()
@@ -263,7 +262,7 @@ namespace GMAT.Android.Views
 			}
 			// The new adapter goes on the second list and moves to the visible list when the
 			// animation ends.
-			_listViewQuestionItems1.Adapter = new ExplanationListAdapter(this, ((McqViewModel)ViewModel).Question);
+			_listViewQuestionItems1.Adapter = new ExplanationListAdapter(this, McqViewModel.Question);
 			_listViewQuestionItems.StartAnimation(_animationTranslateOut);
 			_explanationShown = true;
 		}
@@ -294,7 +293,7 @@ namespace GMAT.Android.Views
 
 			// Same handover as for the explanation. The question adapter is staged on the second
 			// list first.
-			_listViewQuestionItems1.Adapter = new QuestionListAdapter(this, ((McqViewModel)ViewModel).Question);
+			_listViewQuestionItems1.Adapter = new QuestionListAdapter(this, McqViewModel.Question);
 			_listViewQuestionItems.StartAnimation(_animationTranslateOut);
 			_explanationShown = false;
 		}
@@ -391,7 +390,7 @@ namespace GMAT.Android.Views
 				if (_isMinMaxSetted == false)
 				{
 					_isMinMaxSetted = true;
-					var settingSharedPreferences = GetSharedPreferences("Settings", FileCreationMode.Private);
+					var settingSharedPreferences = GetSharedPreferences(Constants.SettingsSharedPreference, FileCreationMode.Private);
 					// The limits are stored as floats and truncated to int here. A missing key
 					// gives 0.
 					var minValue = (int)settingSharedPreferences.GetFloat("MinNum", 0.0f);
@@ -454,7 +453,7 @@ namespace GMAT.Android.Views
 				// The percentage label is only refreshed in practice and review. For example, 7
 				// correct and 3 incorrect give 70%.
 				if (McqViewModel.SelectedQuestionType == McqViewModel.QuestionType.Practice || McqViewModel.SelectedQuestionType == McqViewModel.QuestionType.Review)
-					_textViewPercent.Text = string.Format("{0}%", (int)Math.Round(((double)numOfCorrect / (double)(numOfIncorrect + numOfCorrect)) * 100.0));
+					_textViewPercent.Text = string.Format("{0}%", (int)Math.Round(((double)numOfCorrect / (numOfIncorrect + numOfCorrect)) * 100.0));
 
 				editor.Commit();
 			}
@@ -509,7 +508,7 @@ namespace GMAT.Android.Views
 		private void imageViewArrowClick(object sender, EventArgs e)
 		{
 			if (McqViewModel.Question != null)
-				((McqViewModel)ViewModel).NextQuestion();
+				McqViewModel.NextQuestion();
 		}
 
 		/// <summary>
@@ -519,7 +518,7 @@ namespace GMAT.Android.Views
 		/// </summary>
 		void timer_Elapsed(object sender, ElapsedEventArgs e)
 		{
-			((McqViewModel)ViewModel).TimerTick();
+			McqViewModel.TimerTick();
 			var menu = FindViewById<FlyOutContainer>(Resource.Id.layout2);
 			if (!menu.opened && !menu.isTracking) {
 				RunOnUiThread (() => {

@@ -28,7 +28,7 @@ namespace GMAT.Android.Views
             base.OnCreate(bundle);
             SetContentView(GMAT.Android.Resource.Layout.SettingsView);
 
-            var prefs = GetSharedPreferences("Settings", FileCreationMode.Private);
+            var prefs = GetSharedPreferences(Constants.SettingsSharedPreference, FileCreationMode.Private);
             _minNum = prefs.GetFloat("MinNum", 0.0f);
             _maxNum = prefs.GetFloat("MaxNum", 0.0f);
 
@@ -137,7 +137,7 @@ namespace GMAT.Android.Views
 
         void UpdateText()
         {
-            var prefs = GetSharedPreferences("Settings", FileCreationMode.Private);
+            var prefs = GetSharedPreferences(Constants.SettingsSharedPreference, FileCreationMode.Private);
             ISharedPreferencesEditor prefsEditor = prefs.Edit();
             prefsEditor.PutFloat("MaxNum", _maxNum);
             prefsEditor.PutFloat("MinNum", _minNum);

@@ -117,7 +117,6 @@ namespace GMAT.Android.Views
         {
             ISharedPreferences prefs = GetSharedPreferences(Constants.ScoreSharedPreference, FileCreationMode.Private);
             int numerator = 0, denominator = 0, total = 0; //fraction score for each category
-            ISharedPreferencesEditor prefsEditor = prefs.Edit();
             // A question type other than these three leaves every count at 0, which shows the zero
             // text and "0/0" fractions.
             if(SummaryViewModel.SelectedQuestionType == McqViewModel.QuestionType.Practice)

@@ -152,7 +152,7 @@ namespace GMAT.Core.Services
 		/// </summary>
 		public Task<List<Question>> GetQuestions()
 		{
-			var retTask = Task<List<Question>>.Factory.StartNew (() =>
+			return Task<List<Question>>.Factory.StartNew (() =>
 			{
 				var questions = new List<Question>();
 
@@ -167,12 +167,11 @@ namespace GMAT.Core.Services
 
 				return questions;
 			});
-			return retTask;
 		}
 
 		public Task<List<Question>> GetQuestionsWithoutAnswers()
 		{
-			var retTask = Task<List<Question>>.Factory.StartNew (() =>
+			return Task<List<Question>>.Factory.StartNew (() =>
 				{
 					var questions = new List<Question>();
 
@@ -183,7 +182,6 @@ namespace GMAT.Core.Services
 
 					return questions;
 				});
-			return retTask;
 		}
 
 		public Question GetQuestionByNumber(int number)

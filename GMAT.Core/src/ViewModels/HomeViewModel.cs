@@ -195,7 +195,7 @@ namespace GMAT.Core.ViewModels
 						if(isNewAdded)
 							_dataService.Clear ();
 						_dataService.Insert (questions);
-						Questions = new List<DataObjects.Question>(questions);
+						Questions = new List<Question>(questions);
 					}
 					else
 					{
