@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GMAT.Tests
 {
-    /// <summary>Each job as a user does it: the app started by the device launcher, driven by commands.</summary>
+    /// <summary>Each screen as a user works it: the app started by the device launcher, driven by commands.</summary>
     public class AppTests
     {
         private readonly string _folder = NewFolder();
