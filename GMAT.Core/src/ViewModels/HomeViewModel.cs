@@ -201,11 +201,11 @@ namespace GMAT.Core.ViewModels
 					{
 						Questions = storedQuestions;
 					}
-
-					_isUpdating = false;
-					ShowLoading = false;
 				}
 				catch(Exception ex)
+				{
+				}
+				finally
 				{
 					_isUpdating = false;
 					ShowLoading = false;
